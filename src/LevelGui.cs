@@ -1,11 +1,11 @@
 using UnityEngine;
 
-using Score;
-using SharedObjects;
-using SharedGUI;
+using static Score;
+using static SharedObjects;
+using static SharedGUI;
 using MyInput;
-using Control;
-using gui;
+using static Control;
+using static gui;
 
 /// <summary>
 /// Level HUD and end screens. Reads and writes level state through Libs.TankLibs, so a Libs

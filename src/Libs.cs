@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Linq;
-using SharedObjects;
+using static SharedObjects;
 
 /// <summary>
 /// Scene-wide level state. _this is set in the constructor, so every TankLibs wrapper reads the

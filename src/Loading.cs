@@ -1,5 +1,5 @@
 using UnityEngine;
-using gui;
+using static gui;
 
 /// <summary>
 /// Full-screen loading overlay. load is a wrapper around the static _this, which is set in the

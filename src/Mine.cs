@@ -1,5 +1,5 @@
 using UnityEngine;
-using SharedObjects;
+using static SharedObjects;
 
 public class Mine : MonoBehaviour {
 	int num;

@@ -1,8 +1,8 @@
 using UnityEngine;
-using Libs;
-using AudioController;
-using Score;
-using SharedObjects;
+using static Libs;
+using static AudioController;
+using static Score;
+using static SharedObjects;
 
 /// <summary>
 /// Moves a fired shell each frame, bounces it off surfaces up to MaxTuk times, steers homing shells

@@ -1,12 +1,11 @@
 using UnityEngine;
-using Debugs;
-using Libs;
-using Control;
+using static Libs;
+using static Control;
 using MyInput; //NOTE: Библиотека для работы с сенсорным экраном
-using AudioController;
-using Score;
-using SharedObjects;
-using SharedGUI;
+using static AudioController;
+using static Score;
+using static SharedObjects;
+using static SharedGUI;
 using Input = MyInput.Input;
 
 /// <summary>
