@@ -13,6 +13,7 @@ public class Loading : MonoBehaviour {
 			// Restarting the animation resets the spinner angle so every run starts upright.
 			Loading._this.rotAngle = 0;
 			Loading._this.showAnim = status;
+			Status = status;
 		}
 		public void GetFon(bool status){
 			Loading._this.showFon = status;
