@@ -131,6 +131,7 @@ public static class Scenes
 		objs.LineMaterial = new Material { name = "Line" };
 		objs.health = new[] { Tex("Shield"), Tex("ShieldLost") };
 		objs.ARMOR_LIVE = new[] { 30, 45 };
+		objs.Speed = new float[] { 10, 8, 6 };
 		objs.AirPlane = Prefab(Make("AirPlane", Vector3.zero));
 		objs.AirPlane.AddComponent<Renderer>();
 		objs.AirPlane.AddComponent<AirPlane>();
@@ -139,8 +140,8 @@ public static class Scenes
 		objs.RateBotShell = new float[45];
 		for (int i = 0; i < 45; i++)
 		{
-			objs.SpeedBotShell[i] = 20;
-			objs.RateBotShell[i] = 3 - i * 0.04f;
+			objs.SpeedBotShell[i] = 15 + i * 0.3f;
+			objs.RateBotShell[i] = 6 - i * 0.1f;
 		}
 
 		Libs libs = Make("Libs", Vector3.zero).AddComponent<Libs>();
@@ -211,7 +212,7 @@ public static class Scenes
 		tank.TankType = type;
 		tank.body = Make("Body", Vector3.zero, root.transform);
 		tank.tower = Make("Tower", Vector3.zero, root.transform);
-		tank.obj_Start4Pulya = Make("Muzzle", new Vector3(2.5f, 0, 0), tank.tower.transform);
+		tank.obj_Start4Pulya = Make("Muzzle", new Vector3(3, 0, 0), tank.tower.transform);
 		tank.Arrow = Make("Arrow", Vector3.zero, root.transform);
 		tank.Armor = Make("Armor", Vector3.zero, root.transform);
 		tank.Armor.AddComponent<Renderer>();
@@ -224,7 +225,7 @@ public static class Scenes
 		Box(root, new Vector3(3, 2, 3));
 		Bots bot = root.AddComponent<Bots>();
 		bot.obj_puha = Make("Turret", position, root.transform);
-		bot.obj_Start4Pulya = Make("Muzzle", position + new Vector3(2.5f, 0, 0), bot.obj_puha.transform);
+		bot.obj_Start4Pulya = Make("Muzzle", position + new Vector3(3, 0, 0), bot.obj_puha.transform);
 		bot.obj_body = Make("Body", position, root.transform);
 		bot.em_smoke = Make("Smoke", position, root.transform).AddComponent<ParticleEmitter>();
 		bot.em_flame = Make("Flame", position, root.transform).AddComponent<ParticleEmitter>();

@@ -218,7 +218,7 @@ public class LevelGui : MonoBehaviour {
 				}
 			}
 			if (!Fade){
-				for (int i = 1; i < MyGUI.GetCountsGun(); i++){
+				for (int i = 0; i < MyGUI.GetCountsGun(); i++){
 					int num = MyGUI.GetGunNumber(i);
 					// A negative count is shown as 99.
 					if (num < 0){

@@ -177,5 +177,6 @@ public class SharedGUI : MonoBehaviour {
 	
 	void Awake()
 	{
+		new myGUI().ReReadShellStatus();
 	}
 }

@@ -102,7 +102,9 @@ namespace UnityEngine
 		/// <summary>New overlaps send OnCollisionEnter (solid boxes, one with a Rigidbody) or OnTriggerEnter; OnTriggerStay goes while they last.</summary>
 		internal static void Events(HashSet<(Collider, Collider)> touching)
 		{
-			List<Collider> all = Colliders();
+			// As in the engine, whose physics step comes before the next frame: a collider already
+			// given to Destroy takes no part.
+			List<Collider> all = Colliders().FindAll(c => !Engine.destroying.Contains(c) && !Engine.destroying.Contains(c.gameObject));
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
