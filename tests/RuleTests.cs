@@ -63,4 +63,74 @@ public class RuleTests
 			Assert.Contains("Label \"" + values[i] + "\" 600 " + (150 + 50 * i), Game.Screen());
 		Assert.Equal(100, PlayerPrefs.GetInt("LevelBestTime1"));
 	}
+
+	[Fact]
+	public void BonusPickFollowsTheCumulativeTableAndTheMineLiesUncounted()
+	{
+		Game.Mission(1);
+		Score.myScore score = new Score.myScore();
+		Bonuses._this.LevelBonus[0] = new Bonus { OverallChance = -1, ArmorChance = new[] { 100, 100, 100, 100, 100, 100 } };
+		new Bonuses.GetBonus().GetCurrentBonus(1, new Vector3(5, 1.25f, 5));
+		Game.Play("wait 0.02");
+		Assert.Null(GameObject.FindWithTag("bonus"));
+		Bonuses._this.LevelBonus[0] = new Bonus { OverallChance = 100, ArmorChance = new[] { 0, 0, 0, 100, 100, 100 } };
+		new Bonuses.GetBonus().GetCurrentBonus(1, new Vector3(5, 1.25f, 5));
+		Game.Play("wait 0.02");
+		GameObject mine = GameObject.FindWithTag("bonus");
+		Assert.Equal("Mine", mine.name);
+		Assert.Equal(new Vector3(5, 0, 5), mine.transform.position);
+		Assert.Equal(0, score.GetScore().ReleasedBonus);
+		Object.Destroy(mine);
+		Bonuses._this.LevelBonus[0].ArmorChance = new[] { 0, 0, 0, 0, 100, 100 };
+		new Bonuses.GetBonus().GetCurrentBonus(1, new Vector3(5, 1.25f, 5));
+		Game.Play("wait 0.02");
+		GameObject health = GameObject.FindWithTag("bonus");
+		Assert.Equal(4, health.GetComponent<RotateBox>().BonusType);
+		Assert.Equal(1, score.GetScore().ReleasedBonus);
+	}
+
+	[Fact]
+	public void ScoreAddsTotalsAndKeepsTheBestTimeAndHighestLevelScore()
+	{
+		Game.New();
+		Game.Play("wait 0.02");
+		Score.myScore score = new Score.myScore();
+		score.SetTotalScore(100);
+		score.SetTotalScore(-30);
+		Assert.Equal(70, PlayerPrefs.GetInt("TotalScore"));
+		Assert.Equal(100, PlayerPrefs.GetInt("AllTotalScore"));
+		score.SetBestTime(3, 50);
+		Assert.Equal(50, score.GetBestTime(2));
+		score.SetBestTime(3, 70);
+		Assert.Equal(0, score.GetBestTime(2));
+		Assert.Equal(50, PlayerPrefs.GetInt("LevelBestTime3"));
+		Assert.Equal(120, PlayerPrefs.GetInt("TotalTime"));
+		score.SetLevelScore(3, 200);
+		score.SetLevelScore(3, 100);
+		Assert.Equal(200, PlayerPrefs.GetInt("LevelScore3"));
+		Assert.Equal(200, score.GetLevelScore(2));
+	}
+
+	[Fact]
+	public void AmmoIsSavedAndReadBackPerTankType()
+	{
+		Game.New();
+		PlayerPrefs.SetInt("TankType", 1);
+		Game.Play("wait 0.02");
+		SharedGUI.myGUI gui = new SharedGUI.myGUI();
+		gui.SetGunNumber(1, 2);
+		gui.SetGunStatus(1, true);
+		Assert.Equal(2, PlayerPrefs.GetInt("RocketCount1"));
+		Assert.Equal(1, PlayerPrefs.GetInt("RoketStatus1"));
+		PlayerPrefs.SetInt("TankType", 2);
+		PlayerPrefs.SetInt("OneShotStatus2", 2);
+		gui.ReReadShellStatus();
+		Assert.Equal(0, gui.GetGunNumber(1));
+		Assert.False(gui.GetGunStatus(1));
+		Assert.False(gui.GetGunStatus(2));
+		PlayerPrefs.SetInt("TankType", 1);
+		gui.ReReadShellStatus();
+		Assert.Equal(2, gui.GetGunNumber(1));
+		Assert.True(gui.GetGunStatus(1));
+	}
 }
