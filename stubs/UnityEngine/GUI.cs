@@ -12,7 +12,6 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public TextAnchor alignment;
-		public Font font;
 	}
 
 	public static class GUIUtility

@@ -39,7 +39,6 @@ namespace UnityEngine
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>(), scales = new Dictionary<string, Vector2>();
 		public Vector2 GetTextureOffset(string prop) { Vector2 v; return offsets.TryGetValue(prop, out v) ? v : Vector2.zero; }
 		public void SetTextureOffset(string prop, Vector2 v) { offsets[prop] = v; }
-		public Vector2 GetTextureScale(string prop) { Vector2 v; return scales.TryGetValue(prop, out v) ? v : new Vector2(1, 1); }
 		public void SetTextureScale(string prop, Vector2 v) { scales[prop] = v; }
 	}
 

@@ -143,7 +143,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Cube }
+	public enum PrimitiveType { Sphere }
 
 	public class Component : Object
 	{
