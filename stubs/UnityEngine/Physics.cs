@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector3 center = Vector3.zero, size = Vector3.one;
 		internal Vector3 min { get { return transform.position + center - size / 2; } }
 		internal Vector3 max { get { return transform.position + center + size / 2; } }
-		internal bool Live { get { return !destroyed && enabled && gameObject.active && !gameObject.destroyed; } }
 	}
 
 	public class Rigidbody : Component
@@ -48,7 +47,7 @@ namespace UnityEngine
 		{
 			List<Collider> list = new List<Collider>();
 			foreach (Component c in Engine.components)
-				if (c is Collider && ((Collider)c).Live) list.Add((Collider)c);
+				if (c is Collider && Engine.Runs(c)) list.Add((Collider)c);
 			return list;
 		}
 
@@ -110,7 +109,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
-					if (!a.Live || !b.Live || a.transform.root == b.transform.root) continue;
+					if (!Engine.Runs(a) || !Engine.Runs(b) || a.transform.root == b.transform.root) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && a.rigidbody == null && b.rigidbody == null) continue;
 					Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
@@ -148,7 +147,7 @@ namespace UnityEngine
 		static void Send(Collider c, string message, object arg)
 		{
 			foreach (Component m in c.gameObject.components.ToArray())
-				if (m is MonoBehaviour && m.enabled && c.Live) Engine.Call(m, message, arg);
+				if (m is MonoBehaviour && m.enabled && Engine.Runs(c)) Engine.Call(m, message, arg);
 		}
 	}
 }
