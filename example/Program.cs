@@ -1,22 +1,29 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
 /// <summary>
 /// Starts the menu scene and plays an input script: wait S, tap X Y, down X Y, move X Y, up,
 /// key Escape, screen, look. X and Y are pixels from the top left, as a screenshot reads.
+/// Arguments: "mouse" runs the game as the editor, the finger acting as the mouse; two numbers set the screen size.
 /// </summary>
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
-		Start();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		Application.isEditor = Array.IndexOf(args, "mouse") >= 0;
+		int[] size = Array.ConvertAll(Array.FindAll(args, a => a != "mouse"), int.Parse);
+		if (size.Length == 2) Start(1, size[0], size[1]);
+		else Start();
 		Play(Console.In, Console.Out);
 	}
 
-	public static void Start(int seed = 1)
+	public static void Start(int seed = 1, int width = 1024, int height = 600)
 	{
 		Engine.Reset(seed);
+		Screen.width = width; Screen.height = height;
 		Engine.Build = Scenes.Build;
 		Engine.LoadScene(0);
 	}

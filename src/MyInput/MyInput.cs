@@ -22,8 +22,8 @@ namespace MyInput
             // Repeat calls keep the first inputer.
             if (inputer != null) return;
 
-            // Always uses device touches here; MouseInput is never selected by this method.
-            inputer = iphoneInput.Get;
+            // The mouse acts as one finger in the editor; device touches elsewhere.
+            inputer = Application.isEditor ? (Inputer)MouseInput.Get : iphoneInput.Get;
         }
 
         /// <summary>
