@@ -124,7 +124,7 @@ public class Bots : MonoBehaviour
 	            em_smoke.emit = false;
 	            em_flame.emit = true;
 	        }
-	        else if (Health <= 20 && Health != 0)
+	        else if (Health <= 20 && Health > 10)
 	            em_smoke.emit = true;
 	        
 	    }

@@ -302,9 +302,13 @@ public class LevelGui : MonoBehaviour {
 		Camera.main.far = 10;
 	}
 	private void CalcScore(){
-		// Each part is a 0..100 percentage. With ReleasedShell equal to 0, the float division
-		// gives NaN or infinity before rounding; bonuses are guarded separately below.
-		AcuScore = Mathf.RoundToInt(((float)score.GetScore().HitShell / (float)score.GetScore().ReleasedShell) * 100);
+		// Each part is a 0..100 percentage. Accuracy is 0 when no shell was released, as bonus is
+		// below when no bonus was.
+		if (score.GetScore().ReleasedShell == 0){
+			AcuScore = 0;
+		} else {
+			AcuScore = Mathf.RoundToInt(((float)score.GetScore().HitShell / (float)score.GetScore().ReleasedShell) * 100);
+		}
 		Health = Mathf.RoundToInt((libs.TankHealth * 100f) / sharaObj.GetTankLive());
 
 		if (score.GetScore().ReleasedBonus == 0){

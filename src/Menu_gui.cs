@@ -397,9 +397,9 @@ public class Menu_gui : MonoBehaviour
 					}else{
 						LevelStyle.alignment=TextAnchor.MiddleLeft;
 						GUI.Label(new Rect(xBut+140,360,150,40),string.Empty+GunPrice[i-1],LevelStyle);			// иконки номера иконки
-						// A purchase requires the score to be strictly greater than the price;
-						// with 500 points, an item priced at 500 cannot be bought.
-						if(score.GetTotalScore()-GunPrice[i-1]>0)												// если хватает на покупку боеприпаса, то рисуем кнопку
+						// A purchase requires the score to be at least the price; with 500 points,
+						// an item priced at 500 can be bought.
+						if(score.GetTotalScore()-GunPrice[i-1]>=0)												// если хватает на покупку боеприпаса, то рисуем кнопку
 						{
 							GUI.DrawTexture(new Rect(xBut+128,420,128,128), MainButtons[4], ScaleMode.ScaleToFit, true, 1);
 							// Each press buys one unit and deducts its price straight away; the

@@ -128,6 +128,7 @@ public class SharedObjects : MonoBehaviour {
 			SharedObjects._this.ArmorStatus = status;
 			if (status >= 0)
 			{
+				SharedObjects._this.CurrentArmor = status;
 				SharedObjects._this.ArmorHealth = SharedObjects._this.ARMOR_LIVE[status];
 				return SharedObjects._this.ArmorMaterials[status];
 			}
@@ -135,8 +136,7 @@ public class SharedObjects : MonoBehaviour {
 		}
 		
 		/// <summary>
-		/// CurrentArmor is never assigned in this class, so this returns ARMOR_LIVE[0], not the
-		/// armour picked in SetArmorStatus.
+		/// The full life of the armour last picked in SetArmorStatus (ARMOR_LIVE[0] before any).
 		/// </summary>
 		public int GetArmorLive()
 		{

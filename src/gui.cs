@@ -27,8 +27,8 @@ public class gui : MonoBehaviour {
 			ScreenH = Screen.height;
 			Scale = ScreenW/1024.0f;
 			// Layout is designed for 1024 wide. Example: on a 2048x768 screen Scale is 2, so a
-			// 512x400 rect becomes 1024x800 with y = -(1024-768)/2 = -128.
-			Rect newRect = new Rect(0,-(rect.width*Scale-ScreenH)/2,rect.width*Scale,rect.height*Scale);
+			// 512x400 rect becomes 1024x800 with y = -(800-768)/2 = -16.
+			Rect newRect = new Rect(0,-(rect.height*Scale-ScreenH)/2,rect.width*Scale,rect.height*Scale);
 			return newRect;
 		}
 		

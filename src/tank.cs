@@ -219,8 +219,8 @@ public class Tank : MonoBehaviour
 						Ray ray=Camera.main.ScreenPointToRay(pos);
 						RaycastHit hit;
 						Physics.Raycast (ray, out hit);
-						// Taps that land on the player's own tank never aim or fire.
-						if(hit.transform.tag!="userTank")
+						// Taps that hit nothing or land on the player's own tank never aim or fire.
+						if(hit.transform!=null && hit.transform.tag!="userTank")
 						{
 							RotateTowerAtTarget(hit.point);
 							if(tankLibs.GetGunType()==3) //NOTE: если выбрано авиаудар
@@ -434,13 +434,17 @@ public class Tank : MonoBehaviour
 		{
 			body.transform.eulerAngles=new Vector3(270,tankLibs.GetNormalAngel(x, y),0);
 		}
-		else if(x<0 && y==0)
+		else if(x!=0 && y==0)
 		{
-			body.transform.eulerAngles=new Vector3(270,180,0);
+			body.transform.eulerAngles=new Vector3(270,x<0 ? 180 : 0,0);
+		}
+		else if(x==0 && y!=0)
+		{
+			body.transform.eulerAngles=new Vector3(270,y<0 ? 90 : 270,0);
 		}
 		// Turning the body by more than a degree resets the swipe start, so the swipe distance is
 		// counted again from the new heading.
-		if((Temp-body.transform.eulerAngles.y)>1)
+		if(Mathf.Abs(Mathf.DeltaAngle(Temp,body.transform.eulerAngles.y))>1)
 			StartPoint=transform.position;
 	}
 	
@@ -448,9 +452,9 @@ public class Tank : MonoBehaviour
 	{
 		RaycastHit hit;
 		Physics.Raycast (transform.position, direction, out hit); //NOTE: пускаем луч по ходу танка
-		// The tank only moves if the first obstacle ahead is more than 5 units away; when a Mine
-		// or bonus is closest it stops too, and the pending swipe is cancelled.
-		if(hit.distance>5 && hit.transform.name!="Mine" & hit.distance>5 && hit.transform.tag!="bonus")
+		// The tank only moves if nothing is ahead or the first obstacle is more than 5 units away;
+		// when a Mine or bonus is closest it stops too, and the pending swipe is cancelled.
+		if(hit.transform==null || hit.distance>5 && hit.transform.name!="Mine" & hit.distance>5 && hit.transform.tag!="bonus")
 		{
 			transform.Translate(direction*Time.deltaTime*sharaObj.GetSpeed(TankType));
 		}

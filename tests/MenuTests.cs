@@ -51,7 +51,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TankAndAmmoScreenSavesTankBuysAboveThePriceAndPlayLoadsTheMission()
+	public void TankAndAmmoScreenSavesTankBuysAtThePriceOrAboveAndPlayLoadsTheMission()
 	{
 		Game.New();
 		PlayerPrefs.SetInt("UnlockedLevel", 2);
@@ -76,7 +76,7 @@ public class MenuTests
 		Program.Start();
 		Game.Play("wait 1", Play, "tap 822 535", "wait 0.1");
 		Assert.Contains("\"500\"", Game.Screen());
-		Assert.DoesNotContain("MainButton4", Game.Screen());
+		Assert.Contains("Texture MainButton4 ", Game.Screen());
 	}
 
 	[Fact]

@@ -33,6 +33,12 @@ public class MissionTests
 		Assert.InRange(tank.transform.position.x, 39.5f, 40.5f);
 		Game.Play("up", "wait 0.1");
 		Assert.InRange(tank.transform.position.x, 39.5f, 40.5f);
+		Game.Play("down " + MovePad, "move 104 470", "wait 0.1", "up");
+		Assert.Equal(270, tank.body.transform.eulerAngles.y, 1);
+		foreach (GameObject wall in GameObject.FindGameObjectsWithTag("barier"))
+			Object.Destroy(wall);
+		Game.Play("down " + MovePad, "move 150 496", "wait 0.5");
+		Assert.True(tank.transform.position.x > 42);
 	}
 
 	[Fact]
@@ -62,6 +68,7 @@ public class MissionTests
 		Assert.Contains("Texture Reload 300 5 " + System.Math.Round(128 * reload) + " 25", Game.Screen());
 		Assert.Equal(0, Game.Count(Game.Play("tap " + Game.At(new Vector3(0, 0, 0))), "sound shot"));
 		Game.Play("wait 0.8");
+		Assert.Equal(0, Game.Count(Game.Play("tap 5 300"), "sound shot"));
 		Assert.Equal(1, Game.Count(Game.Play("tap " + Game.At(new Vector3(10, 0, -15))), "sound shot"));
 		Assert.Equal(1, tank.tower.transform.right.x, 2);
 

@@ -43,6 +43,8 @@ public class RuleTests
 		Assert.Equal(15, libs.GetNewArmorHealth(1, 1));
 		Assert.Equal(0, libs.GetNewArmorHealth(2, 0));
 		Assert.Equal(30, libs.GetNewArmorHealth(3, 1));
+		new SharedObjects.Objs().SetArmorStatus(1);
+		Assert.Equal(30, libs.GetNewArmorHealth(0, 1));
 	}
 
 	[Fact]

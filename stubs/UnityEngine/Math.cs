@@ -170,6 +170,8 @@ namespace UnityEngine
 		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float DeltaAngle(float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
 		public static float Clamp(float f, float min, float max) { return f < min ? min : f > max ? max : f; }
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 	}
