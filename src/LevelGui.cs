@@ -330,12 +330,12 @@ public class LevelGui : MonoBehaviour {
 		score.SetTotalScore(Total);
 		score.SetLevelKills(Application.loadedLevel);
 
-		int LevelScore = 0;
+		int UnlockedLevel = 0;
 		if (PlayerPrefs.HasKey("UnlockedLevel")){
-			LevelScore = PlayerPrefs.GetInt("UnlockedLevel");	
+			UnlockedLevel = PlayerPrefs.GetInt("UnlockedLevel");	
 		}
 		// UnlockedLevel only ever increases to the highest scene index that was won.
-		if (Application.loadedLevel > LevelScore){
+		if (Application.loadedLevel > UnlockedLevel){
 			PlayerPrefs.SetInt("UnlockedLevel", Application.loadedLevel);
 		}
 

@@ -74,7 +74,7 @@ class MouseInput : MonoBehaviour, Inputer
     private Vector3 lastposition = Vector3.zero;
     private Vector3 startClickPosition = Vector3.zero;
     private bool drag =false;
-    private Vector3 lastposition1 = Vector3.zero;
+    private Vector3 lastClickPosition = Vector3.zero;
     void LateUpdate()
     {
         if (UnityInput.GetMouseButtonDown(0))
@@ -82,7 +82,7 @@ class MouseInput : MonoBehaviour, Inputer
             startClickPosition = UnityInput.mousePosition;
             // A press counts as another tap if it comes within TapSpeed seconds and TapDistancse
             // pixels of the previous press start.
-            if ((Time.time - time < TapSpeed) && Vector3.Distance(startClickPosition, lastposition1) <= TapDistancse)
+            if ((Time.time - time < TapSpeed) && Vector3.Distance(startClickPosition, lastClickPosition) <= TapDistancse)
             {
                 ++tapCount;
             }
@@ -111,7 +111,7 @@ class MouseInput : MonoBehaviour, Inputer
         }
         else if (UnityInput.GetMouseButtonUp(0))
         {
-            lastposition1 = startClickPosition;
+            lastClickPosition = startClickPosition;
             lastposition = Vector3.zero;
             startClickPosition = Vector3.zero;
             drag = false;

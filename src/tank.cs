@@ -469,9 +469,9 @@ public class Tank : MonoBehaviour
 	{
 		if(other.gameObject.name=="Mine")
 		{
-			Vector3 TankPos=other.transform.position;
-			TankPos.y+=2;
-			Instantiate(sharaObj.GetShellExplosion(),TankPos,Quaternion.identity);
+			Vector3 MinePos=other.transform.position;
+			MinePos.y+=2;
+			Instantiate(sharaObj.GetShellExplosion(),MinePos,Quaternion.identity);
 			// Mine damage uses source tank 0.
 			ChangeHealth(0);
 			if(ad.SoundEffectsStatus)
