@@ -51,7 +51,7 @@ public class Control : MonoBehaviour
         else
         {
             // Fire is fixed at 64x64, 80 px from the right edge, and is not scaled like the pads.
-            Fire.pixelInset = new Rect((float)Screen.width - 80, 210,64,64);
+            Fire.pixelInset = new Rect(Screen.width - 80, 210,64,64);
         }
 
         

@@ -198,7 +198,7 @@ public class LevelGui : MonoBehaviour {
 			// 120 gives t = 75, so the overlay covers 64*75/100 = 48 px of the shield icon.
 			int t = 100 - (libs.TankHealth*100/sharaObj.GetTankLive());
 			death = SHIELD_SIZE * t/100;
-			GUI.BeginGroup(new Rect(880, shield_top, SHIELD_SIZE, 0 + death));
+			GUI.BeginGroup(new Rect(880, shield_top, SHIELD_SIZE, death));
 			  GUI.Label(new Rect(0, 0, SHIELD_SIZE, SHIELD_SIZE), sharaObj.GetHealth()[1], emptyStyle);
 			GUI.EndGroup();
 
@@ -307,14 +307,14 @@ public class LevelGui : MonoBehaviour {
 		if (score.GetScore().ReleasedShell == 0){
 			AcuScore = 0;
 		} else {
-			AcuScore = Mathf.RoundToInt(((float)score.GetScore().HitShell / (float)score.GetScore().ReleasedShell) * 100);
+			AcuScore = Mathf.RoundToInt(((float)score.GetScore().HitShell / score.GetScore().ReleasedShell) * 100);
 		}
 		Health = Mathf.RoundToInt((libs.TankHealth * 100f) / sharaObj.GetTankLive());
 
 		if (score.GetScore().ReleasedBonus == 0){
 			BonusScore = 0;
 		} else {
-			BonusScore = Mathf.RoundToInt((float)score.GetScore().FoundBonus / (float)score.GetScore().ReleasedBonus * 100);
+			BonusScore = Mathf.RoundToInt((float)score.GetScore().FoundBonus / score.GetScore().ReleasedBonus * 100);
 		}
 		deltaTime = (int)(score.GetScore().FinishTime - score.GetScore().StartTime);
 		// Time score is 100 plus 5 per second under the level's reference time, clamped at 0. For

@@ -188,8 +188,7 @@ public class Libs : MonoBehaviour {
 		//set shared values:
 		live = _this.sharaObj.GetTankLive();
 		//load current Tank
-		int TankType = 0;
-		TankType = PlayerPrefs.GetInt("TankType");
+		int TankType = PlayerPrefs.GetInt("TankType");
 		tank = Instantiate(sharaObj.GetTank(TankType).gameObject, StartTankPosition.position, Quaternion.identity) as GameObject;
 		// The spawned tank is forced to ground height 1.25.
 		tank.transform.position = new Vector3(tank.transform.position.x, 1.25f,tank.transform.position.z);

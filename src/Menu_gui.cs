@@ -139,7 +139,7 @@ public class Menu_gui : MonoBehaviour
 			// Puts the chosen mission about three rows below the top of the list; for mission 10
 			// the offset is -70*7 = -490, and for missions below 3 the result is positive and is
 			// clamped to 0.
-			TopOffset=-70*(stage-3);					// то прокручиваем к текущему уровню
+			TopOffset=-ButHeight*(stage-3);					// то прокручиваем к текущему уровню
 			if(TopOffset>0)	TopOffset=0;				// то сброс скрола
 			if(TopOffset<-MinScroll)	TopOffset=-MinScroll;// нижний лимит
 		}

@@ -202,8 +202,7 @@ public class MoveSnaryad : MonoBehaviour
 			transform.collider.isTrigger=true;
 			Invoke("DestroyObj", 3);
 		}
-		Vector3 TankPos=this.transform.position;
-		Instantiate(sharaObj.GetShellExplosion(), TankPos,Quaternion.identity);
+		Instantiate(sharaObj.GetShellExplosion(), transform.position,Quaternion.identity);
 		
 		if(ad.SoundEffectsStatus )
 		{

@@ -247,10 +247,8 @@ public class Tank : MonoBehaviour
 				if(tankLibs.GetGunType()!=3)
 				{
 					//NOTE: если включено управление двумя джойстиками
-					float tx=0;
-					tx=joy.GetTowerPos().x;
-					float ty=0;
-					ty=joy.GetTowerPos().y;
+					float tx=joy.GetTowerPos().x;
+					float ty=joy.GetTowerPos().y;
 					// The turret only turns when both stick axes are non-zero, so a stick pushed
 					// exactly along one axis leaves it where it is.
 					if(tx!=0 && ty!=0)
@@ -454,7 +452,7 @@ public class Tank : MonoBehaviour
 		Physics.Raycast (transform.position, direction, out hit); //NOTE: пускаем луч по ходу танка
 		// The tank only moves if nothing is ahead or the first obstacle is more than 5 units away;
 		// when a Mine or bonus is closest it stops too, and the pending swipe is cancelled.
-		if(hit.transform==null || hit.distance>5 && hit.transform.name!="Mine" & hit.distance>5 && hit.transform.tag!="bonus")
+		if(hit.transform==null || hit.distance>5 && hit.transform.name!="Mine" && hit.transform.tag!="bonus")
 		{
 			transform.Translate(direction*Time.deltaTime*sharaObj.GetSpeed(TankType));
 		}
