@@ -201,23 +201,23 @@ public class Score : MonoBehaviour
 		LevelScore = new int[LevelTime.Length];
 		LevelBestTime = new int[LevelTime.Length];
 		LevelKills = new int[LevelTime.Length];
-		for(int npc =0; npc < LevelScore.Length;npc ++)
+		for(int i =0; i < LevelScore.Length;i ++)
 		{
-			if (PlayerPrefs.HasKey("LevelScore"+(npc+1)))
-				LevelScore[npc] = PlayerPrefs.GetInt("LevelScore"+(npc+1));
+			if (PlayerPrefs.HasKey("LevelScore"+(i+1)))
+				LevelScore[i] = PlayerPrefs.GetInt("LevelScore"+(i+1));
 			else
-				LevelScore[npc] = 0;
+				LevelScore[i] = 0;
 			
-			if (PlayerPrefs.HasKey("LevelBestTime"+(npc+1)))
-				LevelBestTime[npc] = PlayerPrefs.GetInt("LevelBestTime"+(npc+1));
+			if (PlayerPrefs.HasKey("LevelBestTime"+(i+1)))
+				LevelBestTime[i] = PlayerPrefs.GetInt("LevelBestTime"+(i+1));
 			else
-				LevelBestTime[npc] = 0;
+				LevelBestTime[i] = 0;
 			
-			if (PlayerPrefs.HasKey("LevelKills"+(npc+1)))
-				LevelKills[npc] = PlayerPrefs.GetInt("LevelKills"+(npc+1));
+			if (PlayerPrefs.HasKey("LevelKills"+(i+1)))
+				LevelKills[i] = PlayerPrefs.GetInt("LevelKills"+(i+1));
 			else
-				LevelKills[npc] = 0;
-			TotalKills += LevelKills[npc];	
+				LevelKills[i] = 0;
+			TotalKills += LevelKills[i];	
 		}
 		
 		if (PlayerPrefs.HasKey("TotalScore"))

@@ -5,8 +5,8 @@ using UnityEngine;
 public class SharedGUI : MonoBehaviour {
 	public static SharedGUI _this;
 	/// <summary>
-	/// Key prefixes: the tank type number is appended, so each tank keeps its own ammo. Index npc
-	/// maps to gun slot npc+1; slot 0 is never stored.
+	/// Key prefixes: the tank type number is appended, so each tank keeps its own ammo. Index i
+	/// maps to gun slot i+1; slot 0 is never stored.
 	/// </summary>
 	public string[] PrefsArmorCount = new string[]{"RocketCount","OneShotCount","AitStrikeCount"};
 	public string[] PrefsArmorStatus = new string[]{"RoketStatus","OneShotStatus","AitStrikeStatus"};
@@ -29,17 +29,17 @@ public class SharedGUI : MonoBehaviour {
 		{
 			
 			int TankType = PlayerPrefs.GetInt("TankType");
-			for (int npc = 0; npc < 3; npc ++)
+			for (int i = 0; i < 3; i ++)
 			{
-				if (PlayerPrefs.HasKey(SharedGUI._this.PrefsArmorCount[npc]+TankType))
-					SharedGUI._this.ShellNum.count[npc+1] = PlayerPrefs.GetInt(SharedGUI._this.PrefsArmorCount[npc]+TankType);
+				if (PlayerPrefs.HasKey(SharedGUI._this.PrefsArmorCount[i]+TankType))
+					SharedGUI._this.ShellNum.count[i+1] = PlayerPrefs.GetInt(SharedGUI._this.PrefsArmorCount[i]+TankType);
 				else
-					SharedGUI._this.ShellNum.count[npc+1] = 0;
+					SharedGUI._this.ShellNum.count[i+1] = 0;
 				
-				if (PlayerPrefs.HasKey(SharedGUI._this.PrefsArmorStatus[npc]+TankType))
-					SharedGUI._this.ShellNum.GunPresent[npc+1] = IntToBool(PlayerPrefs.GetInt(SharedGUI._this.PrefsArmorStatus[npc]+TankType));
+				if (PlayerPrefs.HasKey(SharedGUI._this.PrefsArmorStatus[i]+TankType))
+					SharedGUI._this.ShellNum.GunPresent[i+1] = IntToBool(PlayerPrefs.GetInt(SharedGUI._this.PrefsArmorStatus[i]+TankType));
 				else
-					SharedGUI._this.ShellNum.GunPresent[npc+1] = false;
+					SharedGUI._this.ShellNum.GunPresent[i+1] = false;
 			}
 		}
 		
@@ -161,11 +161,11 @@ public class SharedGUI : MonoBehaviour {
 		void WriteBonus()
 		{
 			int TankType = PlayerPrefs.GetInt("TankType");
-			for (int npc = 0; npc < 3; npc ++)
+			for (int i = 0; i < 3; i ++)
 			{
-				PlayerPrefs.SetInt(SharedGUI._this.PrefsArmorCount[npc]+TankType,SharedGUI._this.ShellNum.count[npc+1]);
+				PlayerPrefs.SetInt(SharedGUI._this.PrefsArmorCount[i]+TankType,SharedGUI._this.ShellNum.count[i+1]);
 				
-				PlayerPrefs.SetInt(SharedGUI._this.PrefsArmorStatus[npc]+TankType,BoolToInt(SharedGUI._this.ShellNum.GunPresent[npc+1]));
+				PlayerPrefs.SetInt(SharedGUI._this.PrefsArmorStatus[i]+TankType,BoolToInt(SharedGUI._this.ShellNum.GunPresent[i+1]));
 			}
 		}		
 	}
